@@ -1,0 +1,9 @@
+using System;
+using Edelweiss.DecalSystem;
+
+/// <summary>
+/// Empty subclass of the Edelweiss projector group, adding nothing to the base.
+/// </summary>
+[Serializable]
+public class DS_DecalProjectorGroup : DecalProjectorGroup{
+}

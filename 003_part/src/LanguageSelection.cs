@@ -1,0 +1,33 @@
+using UnityEngine;
+
+/// <summary>
+/// Localization language selection.
+/// </summary>
+
+[AddComponentMenu("NGUI/Interaction/Language Selection")]
+[RequireComponent(typeof(UIPopupList))]
+public class LanguageSelection : MonoBehaviour
+{
+	
+	UIPopupList mList;
+
+	void Start ()
+	{
+		mList = GetComponent<UIPopupList>();
+		// Without known languages the popup keeps its inspector items, but a choice still sets
+		// Localization.language.
+		if (Localization.knownLanguages != null)
+		{
+			mList.items.Clear();
+			for (int i = 0, imax = Localization.knownLanguages.Length; i < imax; ++i)
+				mList.items.Add(Localization.knownLanguages[i]);
+			mList.value = Localization.language;
+		}
+		EventDelegate.Add (mList.onChange, OnChange);
+	}
+
+	void OnChange ()
+	{
+		Localization.language = UIPopupList.current.value;
+	}
+}
