@@ -48,9 +48,9 @@ public class GUIManager : MonoBehaviour
 	public Texture2D EndtrackMenuBG;
 
 	public virtual void  Start (){
-		PlayerCar = GameObject.FindGameObjectWithTag (Tags.player.ToString ());
+		PlayerCar = GameObject.FindGameObjectWithTag (Tags.Player.ToString ());
 		MainCamera = (CarCamera2)GameObject.FindGameObjectWithTag (Tags.MainCamera.ToString ()).GetComponent ("CarCamera2");
-		positionOnTrack = (PositionOnTrack)GameObject.FindGameObjectWithTag (Tags.player.ToString ()).GetComponent ("PositionOnTrack");
+		positionOnTrack = (PositionOnTrack)GameObject.FindGameObjectWithTag (Tags.Player.ToString ()).GetComponent ("PositionOnTrack");
 		progressBar = (ProgressBar1)GetComponent ("ProgressBar1");
 		// Saved scores are tab-separated "name\tteam\ttime" strings, keyed per scene and per the
 		// value stored under HT (see buildScoresSavedName).
@@ -73,7 +73,7 @@ public class GUIManager : MonoBehaviour
 		SortedScores = new string[cacheSortedScores.Length];
 		fadeInOut = (FadeInOut)GetComponent ("FadeInOut");
 		currentControl = PlayerPrefsLogic.GetString (PlayerPrefsLogic.PlayerControl);
-		countryProperties = new CountryProperties (PlayerPrefsLogic.GetString (PlayerPrefsNames.CurrentOpponet.ToString ()));
+		countryProperties = new CountryProperties (PlayerPrefsLogic.GetCountryName ());
 		trackName = PlayerPrefsLogic.GetTrackName ();
 		trackTimes = getTrackTimes ();
 		lastTrackReward = PlayerPrefsLogic.GetInt (PlayerPrefsLogic.GetRewardName ());
@@ -107,6 +107,12 @@ public class GUIManager : MonoBehaviour
 		// two decimals.
 		scores.Add (PlayerPrefsLogic.GetString (PlayerPrefsLogic.DriverName) + "\t" + PlayerPrefsLogic.GetString (PlayerPrefsLogic.DriverTeam) + "\t"+playerTime.ToString("f2"));	
 		ShowEndTrackMenu = true;
+	}
+	// Message from CountAndShowShortcuts, which has paid the shortcut bonus into PlayerPoints: it
+	// joins the points the end menu writes back.
+	public virtual void showShortcuts (int points)
+	{
+		sumPointsOld += points;
 	}
 	
 	public virtual void  OnGUI (){
@@ -280,9 +286,9 @@ public class GUIManager : MonoBehaviour
 		if (GUILayout.Button (I2.Loc.ScriptLocalization.Get("Retry"), GUILayout.Width (TimeIcon.width), GUILayout.Height (TimeIcon.height)))
 			PlayerPrefsLogic.Loading (Application.loadedLevelName);
 		if (GUILayout.Button (I2.Loc.ScriptLocalization.Get("Continue"),GUILayout.Width (TimeIcon.width), GUILayout.Height (TimeIcon.height)))
-			PlayerPrefsLogic.Loading (Scenes.CarSetup.ToString());// - to next scene
+			PlayerPrefsLogic.Loading (Scenes.CarSetting.ToString());// - to next scene
 		if (GUILayout.Button (I2.Loc.ScriptLocalization.Get("Quit"), GUILayout.Width (TimeIcon.width), GUILayout.Height (TimeIcon.height)))
-			PlayerPrefsLogic.Loading (Scenes.MainMenu.ToString());//- main menu
+			PlayerPrefsLogic.Loading (Scenes.IntroMenu.ToString());//- main menu
 		GUILayout.EndHorizontal ();		
 		GUILayout.EndArea ();
 	}
@@ -357,7 +363,7 @@ public class GUIManager : MonoBehaviour
 		if (GUILayout.Button (I2.Loc.ScriptLocalization.Get("RestartLevel"), pauseMenuStyle,GUILayout.Width (TimeIcon.width-10), GUILayout.Height (TimeIcon.height+10)))
 			PlayerPrefsLogic.Loading (Application.loadedLevelName);
 		if (GUILayout.Button (I2.Loc.ScriptLocalization.Get("Quit"), pauseMenuStyle,GUILayout.Width (TimeIcon.width-10), GUILayout.Height (TimeIcon.height+10)))
-			PlayerPrefsLogic.Loading (Scenes.MainMenu.ToString());
+			PlayerPrefsLogic.Loading (Scenes.IntroMenu.ToString());
 		if (GUILayout.Button (I2.Loc.ScriptLocalization.Get("Continue"), pauseMenuStyle,GUILayout.Width (TimeIcon.width-10), GUILayout.Height (TimeIcon.height+10)))
 			ContinueInGame ();
 		GUILayout.EndArea ();

@@ -24,12 +24,12 @@ public class FirstTimePlayerPrefsSet : MonoBehaviour {
             PlayerPrefsLogic.SetInt(PlayerPrefsLogic.Car, 0);
         }
 
-        nameString = PlayerPrefsLogic.GetString(CarList.Default.ToString() + "BodyTexture");
+        nameString = PlayerPrefsLogic.GetString(((CarList)0).ToString() + "BodyTexture");
         if (nameString == string.Empty) {
             // The default car's body texture is the first key of sponsor set 0. If that set has no
             // entries, an empty value is written.
             Dictionary<string, int[]> freeSponsors = SponsorsAndPartsLogic.GetSponsors(0);
-            PlayerPrefsLogic.SetString(CarList.Default.ToString() + "BodyTexture", getFirstSponsorTexture(freeSponsors));
+            PlayerPrefsLogic.SetString(((CarList)0).ToString() + "BodyTexture", getFirstSponsorTexture(freeSponsors));
         }
 
         float? acceleratorSensitivity = PlayerPrefsLogic.GetFloat(PlayerPrefsLogic.AcceleratorSensitivity);

@@ -40,7 +40,7 @@ public class SelectTrack : MonoBehaviour
 	{
 		String id = PlayerPrefsNames.SelectedCountry.ToString();
 		String lastCountry = PlayerPrefsLogic.GetString(id);
-		if (lastCountry == null) {
+		if (lastCountry == string.Empty) {
 			lastCountry = Countries.Israel.ToString();
 			PlayerPrefsLogic.SetString(id, lastCountry);
 		}

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 public class CountryProperties
 {
 	public string [] TrackSponsors;
-	public string [] TrackList; 
+	public string [] TrackList = new string[0];
 	public string SceneName; 
 	public int CountryId ;
 
@@ -14,7 +14,7 @@ public class CountryProperties
 
 	/// <summary>
 	/// CountryId is the enum index whose name equals the given string; it stays 0 for an unknown
-	/// name, and no other field is set then.
+	/// name. A country without data keeps an empty TrackList and is not active.
 	/// </summary>
 	public CountryProperties(string country)
 	{

@@ -48,15 +48,15 @@ public class PlayerPrefsLogic : MonoBehaviour
 
     public static string GetTrackName()
     {
-        // The track is looked up under a key built from the stored country plus "Track", so each
-        // country remembers its own track.
-        string countryTrackName = GetString(PlayerPrefsNames.Country.ToString()) + PlayerPrefsNames.Track.ToString();
+        // The track is looked up under a key built from the selected country plus "SelectedTrack",
+        // as SelectTrack stores it, so each country remembers its own track.
+        string countryTrackName = GetCountryName() + PlayerPrefsNames.SelectedTrack.ToString();
         return GetString(countryTrackName);
     }
 
     public static string GetCountryName()
     {
-        return GetString(PlayerPrefsNames.Country.ToString());
+        return GetString(PlayerPrefsNames.SelectedCountry.ToString());
     }
 
     public static string GetRewardName()

@@ -29,7 +29,7 @@ public class SponsorsAndPartsLogic : MonoBehaviour
 	/// </summary>
 	public static string getPartPPName(Parts part)
 	{
-		string carName = PlayerPrefsLogic.GetString(PlayerPrefsLogic.Car);
+		string carName = ((CarList)PlayerPrefsLogic.GetInt(PlayerPrefsLogic.Car)).ToString();
 		
 		return carName + "-" + part.ToString();
 		

@@ -1,0 +1,20 @@
+// Stand-in for the Unity Ads service (UnityEngine.Advertisements), an ad service: initialising
+// makes it ready, showing an ad is printed. Not the service; see README.
+namespace UnityEngine.Advertisements
+{
+	public static class Advertisement
+	{
+		public static bool isSupported { get { return true; } }
+		public static bool isInitialized { get; private set; }
+		public static bool allowPrecache { get; set; }
+
+		public static void Initialize(string appId, bool testMode)
+		{
+			Host.Print("UnityAds: initialized " + appId);
+			isInitialized = true;
+		}
+
+		public static bool isReady() { return isInitialized; }
+		public static void Show() { Host.Print("UnityAds: ad shown"); }
+	}
+}
