@@ -1,5 +1,6 @@
 // Stand-in for the Unity Ads service (UnityEngine.Advertisements), an ad service: initialising
-// makes it ready, showing an ad is printed. Not the service; see README.
+// makes it ready while the device is online, showing an ad is printed. Not the service; see
+// README.
 namespace UnityEngine.Advertisements
 {
 	public static class Advertisement
@@ -14,7 +15,7 @@ namespace UnityEngine.Advertisements
 			isInitialized = true;
 		}
 
-		public static bool isReady() { return isInitialized; }
+		public static bool isReady() { return isInitialized && Application.internetReachability != NetworkReachability.NotReachable; }
 		public static void Show() { Host.Print("UnityAds: ad shown"); }
 	}
 }
