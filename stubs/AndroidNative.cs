@@ -236,6 +236,8 @@ public class GooglePlayConnection : SA_Singleton<GooglePlayConnection>
 {
 	public static GPConnectionState state { get; private set; }
 
+	void Awake() { state = GPConnectionState.STATE_DISCONNECTED; }
+
 	public void connect()
 	{
 		if (state != GPConnectionState.STATE_DISCONNECTED) return;

@@ -24,6 +24,8 @@ namespace I2.Loc
 			}
 		}
 
+		internal static void Forget() { languages = null; }
+
 		static void Load(string file)
 		{
 			terms = new Dictionary<string, List<string>>();

@@ -28,6 +28,7 @@ public class SelectSponsor : MonoBehaviour {
     public void Start(){
         currentCar = PlayerPrefsLogic.GetInt(PlayerPrefsLogic.Car);
         car = GameObject.FindGameObjectWithTag( Tags.Player.ToString()).gameObject;
+        currentTexture = PlayerPrefsLogic.GetString(GameLogic.getCarName(car.name)+"BodyTexture");
         
         SponsorsSet = SponsorsAndPartsLogic.GetSponsors(currentCar);
         skinStyle = new GUIStyle( Skin.button);
@@ -129,8 +130,8 @@ public class SelectSponsor : MonoBehaviour {
 							    temp.a = 1;				// make fully opaque
 							    GUI.color = temp;
 							    if (GUILayout.Button(SponsorSetPoints[i] +" " + I2.Loc.ScriptLocalization.Get("Reward"), sponsorThumbsStyle[i], GUILayout.Width(sponsorThumbsTex[i].width), GUILayout.Height(sponsorThumbsTex[i].height))){
-					        	    // doSave stores this value, which stays null until a sponsor
-					        	    // is clicked.
+					        	    // doSave stores this value, which keeps the saved texture
+					        	    // until a sponsor is clicked.
 					        	    currentTexture = s;
 					                SponsorsAndPartsLogic.SetCarTexture(car, s);
 					            }

@@ -52,7 +52,7 @@ namespace UnityEngine
 		{
 			if (!o) return;
 			if (o is GameObject) ((GameObject)o).DestroyTree();
-			else if (o is Component) { var c = (Component)o; c.gameObject.components.Remove(c); c.destroyed = true; }
+			else if (o is Component) { var c = (Component)o; c.gameObject.components.Remove(c); Host.Gone(c); }
 			else o.destroyed = true;
 		}
 
@@ -175,7 +175,7 @@ namespace UnityEngine
 			foreach (GameObject g in Tree(true).ToList())
 			{
 				g.destroyed = true;
-				foreach (Component c in g.components) c.destroyed = true;
+				foreach (Component c in g.components) Host.Gone(c);
 			}
 			if (transform.parent != null) transform.parent.children.Remove(transform);
 		}

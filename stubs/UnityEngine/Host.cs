@@ -64,6 +64,7 @@ namespace UnityEngine
 			objects.Clear(); destroyQueue.Clear(); invokes.Clear(); coroutines.Clear(); toWake.Clear();
 			scenes.Clear(); triggers.Clear(); Resources.prefabs.Clear(); Output.Clear(); Drawn.Clear();
 			PlayerPrefs.Open(null);
+			I2.Loc.LocalizationManager.Forget();
 			pendingLevel = -1; Time.timeScale = 1; QuitRequested = false;
 			Application.internetReachability = NetworkReachability.NotReachable;
 			GUI.EndFrame();
@@ -186,6 +187,12 @@ namespace UnityEngine
 			c.awake = true;
 			Call(c, "Awake");
 			if (c is Behaviour && ((Behaviour)c).enabled) Call(c, "OnEnable");
+		}
+
+		internal static void Gone(Component c)
+		{
+			if (c.awake && !c.destroyed) Call(c, "OnDestroy");
+			c.destroyed = true;
 		}
 
 		internal static void Wake(GameObject go)
