@@ -4,16 +4,15 @@ using System.Linq;
 namespace Example
 {
 	/// <summary>
-	/// dotnet run --project example [-- --online] [--prefs FILE]: plays the game from standard input,
-	/// one command a line, printing the screen after each.
+	/// dotnet run --project example [-- [--online] [--prefs FILE] [--messages URL]]: plays the game
+	/// from standard input, one command a line, printing the screen after each.
 	/// </summary>
 	public static class Program
 	{
 		public static void Main(string[] args)
 		{
-			int at = Array.IndexOf(args, "--prefs");
-			string prefs = at >= 0 && at + 1 < args.Length ? args[at + 1] : "playerprefs.json";
-			Player.Start(prefs, args.Contains("--online"));
+			World.MessagesUrl = Option(args, "--messages") ?? World.MessagesUrl;
+			Player.Start(Option(args, "--prefs") ?? "playerprefs.json", args.Contains("--online"));
 			Console.WriteLine(Player.Screen());
 			string line;
 			while ((line = Console.ReadLine()) != null)
@@ -23,6 +22,12 @@ namespace Example
 				Console.WriteLine(Player.Screen());
 				if (!go) break;
 			}
+		}
+
+		static string Option(string[] args, string name)
+		{
+			int at = Array.IndexOf(args, name);
+			return at >= 0 && at + 1 < args.Length ? args[at + 1] : null;
 		}
 	}
 }

@@ -11,6 +11,9 @@ namespace Example
 	/// </summary>
 	public static class World
 	{
+		/// <summary>Where ServerMessages asks for the message: the message server's stand-in.</summary>
+		public static string MessagesUrl = "http://127.0.0.1:8765/";
+
 		public static void Register()
 		{
 			Host.AddScene("IntroMenu", IntroMenu);
@@ -34,6 +37,7 @@ namespace Example
 			panel.FaceBookIrr = social.AddComponent<FacebookIrr>();
 			panel.GoogleGSIrr = social.AddComponent<GoogleGSIrr>();
 			panel.serverMess = social.AddComponent<ServerMessages>();
+			panel.serverMess.messagesUrl = MessagesUrl;
 			panel.GoogleGifts = Add<GoogleGifts>(social);
 			GameObject ads = Obj("Ads");
 			GoogleAdsIrr google = ads.AddComponent<GoogleAdsIrr>();

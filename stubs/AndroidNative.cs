@@ -173,12 +173,18 @@ public class AndroidAdMobController : SA_Singleton<AndroidAdMobController>
 
 	public GoogleMobileAdBanner CreateAdBanner(TextAnchor anchor, GADBannerSize size)
 	{
-		return new GoogleMobileAdBanner { id = ++banners, place = anchor + " " + size };
+		return Banner(anchor + " " + size);
+	}
+
+	GoogleMobileAdBanner Banner(string place)
+	{
+		Host.Print("AdMob: banner " + (++banners) + " created at " + place);
+		return new GoogleMobileAdBanner { id = banners, place = place };
 	}
 
 	public GoogleMobileAdBanner CreateAdBanner(int x, int y, GADBannerSize size)
 	{
-		return new GoogleMobileAdBanner { id = ++banners, place = x + "," + y + " " + size };
+		return Banner(x + "," + y + " " + size);
 	}
 
 	public void DestroyBanner(int id) { Host.Print("AdMob: banner " + id + " destroyed"); }
@@ -234,19 +240,19 @@ public enum GPConnectionState { STATE_DISCONNECTED, STATE_CONNECTING, STATE_CONN
 
 public class GooglePlayConnection : SA_Singleton<GooglePlayConnection>
 {
-	public static GPConnectionState state { get; private set; }
+	GPConnectionState current;
 
-	void Awake() { state = GPConnectionState.STATE_DISCONNECTED; }
+	public static GPConnectionState state { get { return HasInstance ? instance.current : GPConnectionState.STATE_DISCONNECTED; } }
 
 	public void connect()
 	{
-		if (state != GPConnectionState.STATE_DISCONNECTED) return;
+		if (current != GPConnectionState.STATE_DISCONNECTED) return;
 		Host.Print("GooglePlay: connecting");
-		state = GPConnectionState.STATE_CONNECTING;
-		Later(() => state = GPConnectionState.STATE_CONNECTED);
+		current = GPConnectionState.STATE_CONNECTING;
+		Later(() => current = GPConnectionState.STATE_CONNECTED);
 	}
 
-	public void disconnect() { Host.Print("GooglePlay: disconnected"); state = GPConnectionState.STATE_DISCONNECTED; }
+	public void disconnect() { Host.Print("GooglePlay: disconnected"); current = GPConnectionState.STATE_DISCONNECTED; }
 }
 
 public enum GPGameRequestType { TYPE_GIFT }

@@ -6,6 +6,9 @@ public class ServerMessages : MonoBehaviour
 {
 	
 	private System.Collections.IDictionary messageText;
+
+	// The message server asked at start.
+	public string messagesUrl = "http://messages.example/services/irrMessenger.php?cc=CLIENT_CODE_PLACEHOLDER";
 	
 	public System.Collections.IDictionary MessageText {
 		get { return messageText; }
@@ -25,7 +28,7 @@ public class ServerMessages : MonoBehaviour
 		string messageId = PlayerPrefsLogic.GetString (PlayerPrefsLogic.MessageId);
 		using (WebClient client = new WebClient ()) {
 			client.Encoding = System.Text.Encoding.UTF8;
-			string response = client.DownloadString ("http://messages.example/services/irrMessenger.php?cc=CLIENT_CODE_PLACEHOLDER");
+			string response = client.DownloadString (messagesUrl);
 			messageText = ANMiniJSON.Json.Deserialize (response) as System.Collections.IDictionary;
 		}
 		
