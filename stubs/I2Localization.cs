@@ -1,6 +1,7 @@
 // Stand-in for the I2 Localization core (I2.Loc): the current language and the terms' translations,
 // read from the game's language data file, Resources/I2Languages.csv (first column the term, one
-// column a language, the first language the default). Not the library; see README.
+// column a language, the first language the default), or another that DataFile names. Not the
+// library; see README.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -15,21 +16,27 @@ namespace I2.Loc
 		static Dictionary<string, List<string>> terms;
 		static string current;
 
+		static readonly string gameData = Path.Combine(AppContext.BaseDirectory, "Resources", "I2Languages.csv");
+		static string dataFile = gameData;
+
+		/// <summary>The language data read; setting it starts again from its first language.</summary>
+		public static string DataFile { get { return dataFile; } set { dataFile = value; languages = null; } }
+
 		internal static List<string> Languages
 		{
 			get
 			{
-				if (languages == null) Load(Path.Combine(AppContext.BaseDirectory, "Resources", "I2Languages.csv"));
+				if (languages == null) Load();
 				return languages;
 			}
 		}
 
-		internal static void Forget() { languages = null; }
+		internal static void Forget() { DataFile = gameData; }
 
-		static void Load(string file)
+		static void Load()
 		{
 			terms = new Dictionary<string, List<string>>();
-			foreach (string line in File.ReadAllLines(file))
+			foreach (string line in File.ReadAllLines(dataFile))
 			{
 				List<string> row = Split(line);
 				if (languages == null) { row.RemoveAt(0); languages = row; current = row[0]; }
