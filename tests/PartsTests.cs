@@ -16,7 +16,7 @@ public class PartsTests
 
 	static void Frames(int count) { for (int i = 0; i < count; i++) Host.Frame(); }
 
-	static void Near(Vector3 expected, Vector3 actual) { Assert.True(Vector3.Distance(expected, actual) < 1e-3f, expected + " != " + actual); }
+	static void Near(Vector3 expected, Vector3 actual) { Assert.True((expected - actual).magnitude < 1e-3f, expected + " != " + actual); }
 
 	static GameObject PlayerCar()
 	{
