@@ -110,10 +110,11 @@ namespace UnityEngine
 				if (co.owner) Step(co); else coroutines.Remove(co);
 			Drawn.Clear();
 			foreach (MonoBehaviour b in Running(true))
-			{
-				GUI.BeginPass();
-				Call(b, "OnGUI");
-			}
+				if (b && b.enabled && b.gameObject.activeInHierarchy)
+				{
+					GUI.BeginPass();
+					Call(b, "OnGUI");
+				}
 			GUI.EndFrame();
 			Input.Clear();
 			foreach (Object o in destroyQueue.ToList()) Object.DestroyImmediate(o);
@@ -177,7 +178,7 @@ namespace UnityEngine
 		static void Each(string method)
 		{
 			foreach (MonoBehaviour b in Running(true))
-				if (b && b.enabled) Call(b, method);
+				if (b && b.enabled && b.gameObject.activeInHierarchy) Call(b, method);
 		}
 
 		internal static void Wake(Component c)
