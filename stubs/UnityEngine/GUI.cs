@@ -46,12 +46,12 @@ namespace UnityEngine
 
 	public class GUISkin : Object
 	{
-		public GUIStyle button = new GUIStyle { name = "button" }, label = new GUIStyle { name = "label" }, box = new GUIStyle { name = "box" };
+		public GUIStyle button = new GUIStyle { name = "button" }, label = new GUIStyle { name = "label" };
 		public GUIStyle[] customStyles = new GUIStyle[0];
 
 		public GUIStyle GetStyle(string style)
 		{
-			GUIStyle found = new[] { button, label, box }.Concat(customStyles).FirstOrDefault(s => string.Equals(s.name, style, StringComparison.OrdinalIgnoreCase));
+			GUIStyle found = new[] { button, label }.Concat(customStyles).FirstOrDefault(s => string.Equals(s.name, style, StringComparison.OrdinalIgnoreCase));
 			if (found == null) Debug.LogWarning("Unable to find style '" + style + "' in skin '" + name + "'");
 			return found;
 		}
