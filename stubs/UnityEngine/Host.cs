@@ -95,7 +95,7 @@ namespace UnityEngine
 			}
 			foreach (var t in triggers.ToList()) Touching(t.Key, t.Value);
 			triggers.Clear();
-			Camera cam = Camera.main;
+			Camera cam = Input.Touches.Count > 0 ? Camera.main : null;
 			RaycastHit hit;
 			foreach (Touch touch in Input.touches)
 				if (cam && Physics.Raycast(cam.ScreenPointToRay(touch.position), out hit) && hit.collider)
@@ -342,6 +342,8 @@ namespace UnityEngine
 
 		static void Set(string key, string typed)
 		{
+			string old;
+			if (values.TryGetValue(key, out old) && old == typed) return;
 			values[key] = typed;
 			if (file != null) File.WriteAllText(file, JsonSerializer.Serialize(values));
 		}
