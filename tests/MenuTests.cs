@@ -62,7 +62,7 @@ public class MenuTests
 	public void ControlsSaveTheChoiceAndSensitivityAndClosePutsBackTheSavedOne()
 	{
 		Play.Do("click Controls");
-		Assert.True(Play.Shows("Slider: 0"));
+		Assert.True(Play.Shows("Slider: 3"));
 		Play.Do("slide 7", "click Save");
 		Assert.Equal(7f, PlayerPrefsLogic.GetFloat("AcceleratorSensitivity"));
 		Play.Do("click Controls", "click Joystick", "frames 1");

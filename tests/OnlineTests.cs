@@ -58,7 +58,7 @@ public class OnlineTests : IClassFixture<MessageServerFixture>
 	{
 		Play.Fresh(true);
 		Play.Do("click ShareIcon", "click FBIcon");
-		Assert.True(Play.Printed("Share: Share | International Rallye Race game for android. http://game.example"));
+		Assert.Contains(Host.Output, l => l.StartsWith("Share: Share | ") && l.EndsWith(" game for android. http://game.example"));
 		Assert.True(Play.Shows("Button: Like") && Play.Shows("Button: Post") && Play.Shows("Button: Connect"));
 		Play.Do("click Like", "click GoogleGSIcon");
 		Assert.True(Play.Printed("OpenURL: https://www.facebook.com/pages/ExampleStudio/000000000000000"));

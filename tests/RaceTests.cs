@@ -35,16 +35,21 @@ public class RaceTests
 	public void AFinishUnderTheGoldTimePaysThreeCupsAndASlowerRunAddsNothing()
 	{
 		Play.ToKassel();
-		Finish(2499);
-		Assert.True(Play.Shows("Box: 2700") && Play.Shows("Label: 1. Guest") && Play.Shows("Label: 0:50.00"));
+		Finish(2749);
+		Assert.True(Play.Shows("Box: 1800") && Play.Shows("Label (PlayerRow): 1. Guest") && Play.Shows("Label (PlayerRow): 0:55.00"));
+		Assert.Equal(2, Play.Int("KasselReward"));
+		Play.Do("click Retry", "frames 2");
+		Finish(2249);
+		Assert.True(Play.Shows("Box: 2700") && Play.Shows("Label (PlayerRow): 0:45.00"));
 		Assert.Equal(2700, Play.Int("PlayerPoints"));
 		Assert.Equal(3, Play.Int("KasselReward"));
 		Play.Do("click Retry", "frames 2");
-		Finish(2999);
-		Assert.True(Play.Shows("Box: 2700") && Play.Shows("Label: 2. Guest") && Play.Shows("Label: 1:00.00"));
+		Finish(3249);
+		Assert.Equal(new[] { "Label: 1. Guest", "Label: ", "Label: 0:45.00", "Label: 2. Guest", "Label: ", "Label: 0:55.00",
+			"Label (PlayerRow): 3. Guest", "Label (PlayerRow): ", "Label (PlayerRow): 1:05.00", "Button: Retry" }, Host.Drawn.SkipWhile(l => l != "Label: 1. Guest").Take(10));
 		Assert.Equal(2700, Play.Int("PlayerPoints"));
 		Assert.Equal(3, Play.Int("KasselReward"));
-		Assert.Equal(2, PlayerPrefsLogic.GetXString("GermanyTrack2SummerEvening-").Length);
+		Assert.Equal(3, PlayerPrefsLogic.GetXString("GermanyTrack2SummerEvening-").Length);
 		Play.NoFault();
 	}
 

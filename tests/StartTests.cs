@@ -9,6 +9,7 @@ public class StartTests
 		Play.Fresh();
 		Assert.Equal("IntroMenu", Play.Scene);
 		Assert.True(Play.Shows("Label: Player: Guest"));
+		Assert.Equal(3f, PlayerPrefsLogic.GetFloat("AcceleratorSensitivity"));
 		Play.Do("click Start", "frames 1");
 		Assert.Equal("Loading", Play.Scene);
 		Assert.True(Play.Shows("Label: Loading..."));

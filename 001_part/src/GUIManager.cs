@@ -60,8 +60,6 @@ public class GUIManager : MonoBehaviour
 		sponsorPoints = LoadPoints();
 		sumPointsOld = PlayerPrefsLogic.GetInt (PlayerPrefsLogic.PlayerPoints);
 		// One slot more than the stored scores, so the run just finished still has a place.
-		// sortScores writes indexes 0 to 4, so fewer than four saved scores leaves this array too
-		// short.
 		cacheSortedScores = new float[(scores.length+1)];
 		// float.MaxValue marks a slot as empty; sortScores only runs while slot 0 still holds it.
 		fillCacheSortedScores ();
@@ -178,19 +176,21 @@ public class GUIManager : MonoBehaviour
 				float tmpTime = 0.0f;
 				// A time field that does not parse becomes 0, which beats every real time.
 				float.TryParse (fields [2], out tmpTime);
-				// A one-pass insert into the first slot that still holds a larger time. It does
-				// not shift lower entries down, so a replaced time is lost from the table. A time
-				// that beats none of the top four only shows in slot 5 when it is the last score,
-				// the current run.
+				// Inserts into the first slot that still holds a larger time, moving the times
+				// below it down within the top four. A time that beats none of the top four only
+				// shows in slot 5 when it is the last score, the current run.
 				if (cacheSortedScores [0] > tmpTime) {
+					moveScoresDown (0);
 					cacheSortedScores [0] = tmpTime;
 					SortedScores [0] = scores [i].ToString ();
 					position = 1; continue;
 				} else if (cacheSortedScores [1] > tmpTime) {
+					moveScoresDown (1);
 					cacheSortedScores [1] = tmpTime;
 					SortedScores [1] = scores [i].ToString ();
 					position = 2;continue;
 				} else if (cacheSortedScores [2] > tmpTime) {
+					moveScoresDown (2);
 					cacheSortedScores [2] = tmpTime;
 					SortedScores [2] = scores [i].ToString ();
 					position = 3;continue;
@@ -205,6 +205,14 @@ public class GUIManager : MonoBehaviour
 				}
 			}
 		}	
+	}
+	// Moves the times from slot down one place, within the top four and the array's end.
+	void moveScoresDown (int slot)
+	{
+		for (int j = Math.Min (3, cacheSortedScores.Length - 1); j > slot; j--) {
+			cacheSortedScores [j] = cacheSortedScores [j - 1];
+			SortedScores [j] = SortedScores [j - 1];
+		}
 	}
 	//HIDE ALL GUI FOR END GAME
 	void HideAllGui (){
@@ -229,8 +237,7 @@ public class GUIManager : MonoBehaviour
 				if (fields.Length >= 3) {
 					float time = 0.0f;
 					float.TryParse (fields [2], out time);
-					// Highlights the row that matches the last rank sortScores recorded, which can
-					// belong to an earlier score rather than the current run.
+					// Highlights the last rank sortScores recorded, the current run's.
 					if(position==(i+1))
 						style=EndTrackGuiSkin.GetStyle("PlayerRow");
 						else

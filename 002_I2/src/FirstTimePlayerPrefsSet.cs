@@ -32,8 +32,7 @@ public class FirstTimePlayerPrefsSet : MonoBehaviour {
             PlayerPrefsLogic.SetString(((CarList)0).ToString() + "BodyTexture", getFirstSponsorTexture(freeSponsors));
         }
 
-        float? acceleratorSensitivity = PlayerPrefsLogic.GetFloat(PlayerPrefsLogic.AcceleratorSensitivity);
-        if (acceleratorSensitivity == null) {
+        if (!PlayerPrefsLogic.HasKey(PlayerPrefsLogic.AcceleratorSensitivity)) {
             PlayerPrefsLogic.SetFloat(PlayerPrefsLogic.AcceleratorSensitivity, 3f);
         }
 

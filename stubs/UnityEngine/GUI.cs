@@ -139,7 +139,7 @@ namespace UnityEngine
 		public static bool Button(string text, params GUILayoutOption[] options) { return GUI.Control("Button", text, none, true); }
 		public static bool Button(string text, GUIStyle style, params GUILayoutOption[] options) { return GUI.Control("Button", text, none, true); }
 		public static void Label(string text, params GUILayoutOption[] options) { GUI.Control("Label", text, none, false); }
-		public static void Label(string text, GUIStyle style, params GUILayoutOption[] options) { GUI.Control("Label", text, none, false); }
+		public static void Label(string text, GUIStyle style, params GUILayoutOption[] options) { GUI.Control(GUI.skin.customStyles.Contains(style) ? "Label (" + style.name + ")" : "Label", text, none, false); }
 		public static void Box(string text, params GUILayoutOption[] options) { GUI.Control("Box", text, none, false); }
 		public static void Box(string text, GUIStyle style, params GUILayoutOption[] options) { GUI.Control("Box", text, none, false); }
 
