@@ -131,7 +131,7 @@ public class MenuTests
 		Play.Do("click Car Settings", "frames 2", "click Engine: 1", "frames 1");
 		Assert.True(Play.Shows("Label: Points:200") && Play.Shows("Button: Engine: 2"));
 		Assert.Equal(3, Host.Drawn.Count(d => d == "Label: X"));
-		Play.Do("click Turbo: 1");
+		Play.Do("click Turbo: 1", "frames 50");
 		Assert.True(Play.Shows("Box: Not enough points"));
 		Play.Do("click Back", "frames 2");
 		Assert.Equal(4200, Play.Int("PlayerPoints"));

@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Threading.Tasks;
 using UnityEngine;
 using Xunit;
 
@@ -51,6 +52,30 @@ public class OnlineTests : IClassFixture<MessageServerFixture>
 		Play.Do("click FBIcon", "frames 6500");
 		Assert.True(Play.Shows("Texture: NoConnIcon") && Play.Shows("Texture: FBIcon"));
 		Assert.DoesNotContain(Host.Output, l => l.StartsWith("AdMob") || l.StartsWith("Notification") || l == "UnityAds: ad shown");
+		Play.Do("online", "click FBIcon", "frames 1");
+		Assert.True(Play.Shows("Button: Like") && Play.Shows("Button: Connect"));
+		Play.Do("click EnvelopeGSIcon", "frames 1");
+		Play.NoFault();
+	}
+
+	[Fact]
+	public void AMessageServerThatDoesNotAnswerLeavesTheMenuRunning()
+	{
+		var silent = new TcpListener(IPAddress.Loopback, 0);
+		silent.Start();
+		string url = Example.World.MessagesUrl;
+		Example.World.MessagesUrl = "http://127.0.0.1:" + ((IPEndPoint)silent.LocalEndpoint).Port + "/";
+		try
+		{
+			Assert.True(Task.Run(() => { Play.Fresh(true); Play.Do("frames 10", "click EnvelopeGSIcon", "frames 1"); }).Wait(5000));
+			Assert.True(Play.Shows("Button: Start") && Play.Shows("Button: EnvelopeGSIcon"));
+			Play.NoFault();
+		}
+		finally
+		{
+			Example.World.MessagesUrl = url;
+			silent.Stop();
+		}
 	}
 
 	[Fact]
@@ -124,10 +149,12 @@ public class OnlineTests : IClassFixture<MessageServerFixture>
 	public void ANewMessageIsNotifiedOnceAndShownInTheCurrentLanguage()
 	{
 		Play.Fresh(true);
-		Assert.True(Play.Printed("Notification in 86400 s: Rally news | New stages soon"));
+		Assert.True(Play.Until(() => Play.Printed("Notification in 86400 s: Rally news | New stages soon")));
 		Assert.Equal("7", Play.Text("MessageId"));
 		PlayerPrefsLogic.SetString("Language", "Czech");
-		Play.Do("click Start", "frames 2", "click Back", "frames 2", "click EnvelopeGSIcon");
+		Play.Do("click Start", "frames 2", "click Back", "frames 2");
+		Assert.True(Play.Until(() => GameObject.Find("SocialGUI").GetComponent<ServerMessages>().MessageText != null));
+		Play.Do("click EnvelopeGSIcon");
 		Assert.Single(Host.Output, l => l.StartsWith("Notification"));
 		Assert.True(Play.Shows("Label: Novinky\n---------------------------------\n") && Play.Shows("Label: Brzy nové tratě"));
 		messages.Message("8", "01.01.2021 00:00:00");
@@ -145,14 +172,21 @@ public class OnlineTests : IClassFixture<MessageServerFixture>
 		Assert.True(Play.Printed("AdMob: banner 1 created at LowerCenter SMART_BANNER"));
 		Example.Player.Start(prefs, true);
 		Assert.Equal(2, Play.Int("repeatAfterGoogleAds"));
-		for (int launch = 3; launch <= 7; launch++) Play.Do("click Start", "frames 2", "click Back", "frames 2");
+		for (int launch = 3; launch <= 6; launch++) Play.Do("click Start", "frames 2", "click Back", "frames 2");
+		Assert.True(Play.Printed("Debug: Showing Googleads3"));
+		Example.Player.Start(prefs, true);
+		Play.Do("click Start", "frames 2", "click Back", "frames 2");
 		File.Delete(prefs);
-		Assert.True(Play.Printed("Debug: Showing Googleads3") && Play.Printed("Debug: Showing UnityAds6"));
+		Assert.True(Play.Printed("Debug: Dont Showing UnityAds7") && Play.Printed("Debug: Showing UnityAds7") && Play.Printed("UnityAds: ad shown"));
 		Host.Output.Clear();
 		Play.Do("frames 1001");
 		Assert.Equal(new[] { "Debug: unityAds" }, Host.Output.Where(l => l.EndsWith("Ads")));
 		Play.Do("frames 1001");
 		Assert.Equal("Debug: googleAds", Host.Output.Last(l => l.EndsWith("Ads")));
+		GameObject.Find("Ads").GetComponent<ShowUpAds>().random = true;
+		Host.Output.Clear();
+		Play.Do("frames 1001");
+		Assert.Single(Host.Output, l => l == "UnityAds: ad shown" || l == "AdMob: interstitial shown");
 		GameObject.Find("Ads").GetComponent<unityAdsIrr>().repeatAfter = 0;
 		Play.Do("frames 5000");
 		Assert.True(Play.Printed("Debug: Update Showing ads") && Play.Printed("AdMob: interstitial shown"));

@@ -38,7 +38,7 @@ public class PartsTests
 		drag.gameObject.AddComponent<Rigidbody>().velocity = new Vector3(10, 0, 0);
 		drag.transform.rotation = Quaternion.Euler(0, 90, 0);
 		Frames(2);
-		Near(new Vector3(8, 0, 0), drag.rigidbody.velocity);
+		Near(new Vector3(6.72f, 0, 0), drag.rigidbody.velocity);
 	}
 
 	[Fact]

@@ -1,4 +1,6 @@
+using System;
 using System.Linq;
+using System.Threading;
 using UnityEngine;
 using Xunit;
 
@@ -13,6 +15,13 @@ static class Play
 	public static void Do(params string[] commands)
 	{
 		foreach (string c in commands) Example.Player.Do(c);
+	}
+
+	/// <summary>Runs frames while real time passes, until done holds or 10 s are over; true when it holds.</summary>
+	public static bool Until(Func<bool> done)
+	{
+		for (DateTime end = DateTime.Now.AddSeconds(10); !done() && DateTime.Now < end; Thread.Sleep(5)) Host.Frame();
+		return done();
 	}
 
 	public static bool Shows(string control) { return Host.Drawn.Contains(control); }

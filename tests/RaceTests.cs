@@ -28,6 +28,10 @@ public class RaceTests
 		foreach (string hud in new[] { "Label: 0:00.00", "Label: 0:52.00", "Texture: fullTex", "Button: ResetCarIcon", "Button: MenuIcon", "Texture: SteeringWheel", "Label: 0 km/h" })
 			Assert.True(Play.Shows(hud), hud);
 		Assert.Equal(1f, Time.timeScale);
+		PlayerPrefsLogic.SetString("PlayerControl", "BluetoothController");
+		Play.Do("click MenuIcon", "click Restart", "frames 2");
+		Assert.True(Play.Shows("Button: MenuIcon"));
+		Assert.False(Play.Shows("Texture: SteeringWheel"));
 		Play.NoFault();
 	}
 

@@ -143,9 +143,9 @@ public class GUIManager : MonoBehaviour
 	public virtual void resetCar ()
 	{
 		GUI.skin = guiSkin;
-		// Several inputs, keyboard r/o included, trigger a reset. GetKey stays true while held, so
-		// a held key resets the car on every OnGUI call.
-		if (Input.GetButtonDown ("Reset")||Input.GetAxis("CarRecovery")!=0 || Input.GetKey("r") || Input.GetKey("o") || GUI.Button (new Rect (150, 7, 93, 55), ResetCarIcon)){
+		// Several inputs, keyboard r/o included, trigger a reset. A key resets the car in the frame
+		// it is pressed, not while it is held.
+		if (Input.GetButtonDown ("Reset")||Input.GetAxis("CarRecovery")!=0 || Input.GetKeyDown("r") || Input.GetKeyDown("o") || GUI.Button (new Rect (150, 7, 93, 55), ResetCarIcon)){
 			positionOnTrack.ResetCar ();
 		}
 		GUI.skin = null;
@@ -425,10 +425,9 @@ public class GUIManager : MonoBehaviour
 	{
 		ShowEndTrackMenu = false;
 		tachometer.enabled = true;
-		// With a Bluetooth controller the touch overlay stays off. HideAllGui still turns it off
-		// in every case.
-		if (currentControl != PlayerControls.BluetoothController.ToString ())
-			TouchControlls.SetActive (true);
+		// With a Bluetooth controller the touch overlay is off, also at the start. HideAllGui still
+		// turns it off in every case.
+		TouchControlls.SetActive (currentControl != PlayerControls.BluetoothController.ToString ());
 		showInfoPanels = true;
 		showPauseMenu = false;
 		showPauseMenuButton = true;

@@ -35,8 +35,10 @@ public class CountAndShowShortcuts : MonoBehaviour {
         if (other.tag == Tags.ShortCutCheck.ToString()) {
             showTime = 0;
             other.enabled = false;
-            uil.enabled = true;
-            uil.text += "X";
+            if (uil) {
+                uil.enabled = true;
+                uil.text += "X";
+            }
             shortCutsIter++;
         }
 

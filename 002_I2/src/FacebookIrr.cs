@@ -43,6 +43,15 @@ public class FacebookIrr : MonoBehaviour {
 
     }
 
+    private void OnDestroy() {
+        // The singleton outlives this component, so its handlers leave with it.
+        if (SA_Singleton<SPFacebook>.HasInstance) {
+            SA_Singleton<SPFacebook>.instance.OnInitCompleteAction -= OnInit;
+            SA_Singleton<SPFacebook>.instance.OnAuthCompleteAction -= OnAuth;
+            SA_Singleton<SPFacebook>.instance.OnPostingCompleteAction -= OnPostingCompleteAction;
+        }
+    }
+
     public void LikePage() {
         Application.OpenURL("https://www.facebook.com/pages/ExampleStudio/000000000000000");
     }

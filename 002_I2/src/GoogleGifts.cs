@@ -92,11 +92,12 @@ public class GoogleGifts : MonoBehaviour
     void OnDestroy()
     {
 
-        // Skips unsubscribing when no manager instance exists.
+        // The static events are left in any case; only the listener needs a manager instance.
+        GooglePlayManager.ActionPendingGameRequestsDetected -= OnPendingGiftsDetected;
+        GooglePlayManager.ActionGameRequestsAccepted -= OnGameRequestAccepted;
         if (SA_Singleton<GooglePlayManager>.HasInstance)
         {
             SA_Singleton<GooglePlayManager>.instance.removeEventListener("send_gift_result_received", OnGiftResult);
-            GooglePlayManager.ActionPendingGameRequestsDetected -= OnPendingGiftsDetected;
         }
 
     }

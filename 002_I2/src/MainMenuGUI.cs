@@ -71,7 +71,7 @@ public class MainMenuGUI : MonoBehaviour {
 		headlineStyle.normal.background = null;
 
 		buttonActive = new GUIStyle (guiSkin.button);
-		buttonActive.normal.textColor = new Color (0xc1, 0x00, 0x00, 0xff);
+		buttonActive.normal.textColor = new Color (0xc1 / 255f, 0x00, 0x00, 0xff / 255f);
 
 		PlayerName = new GUIStyle (guiSkin.label);
 		PlayerName.normal.textColor = Color.white;
@@ -186,6 +186,7 @@ public class MainMenuGUI : MonoBehaviour {
 		}
 		if (GUILayout.Button (ScriptLocalization.Get ("Close"))) {
 			currentControl = PlayerPrefsLogic.GetString (PlayerPrefsLogic.PlayerControl);
+			acceleratorSens = PlayerPrefsLogic.GetFloat (PlayerPrefsLogic.AcceleratorSensitivity);
 			showControls = false;
 		}
 		GUILayout.EndHorizontal ();

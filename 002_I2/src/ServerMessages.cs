@@ -28,8 +28,13 @@ public class ServerMessages : MonoBehaviour
 		string messageId = PlayerPrefsLogic.GetString (PlayerPrefsLogic.MessageId);
 		using (WebClient client = new WebClient ()) {
 			client.Encoding = System.Text.Encoding.UTF8;
-			string response = client.DownloadString (messagesUrl);
-			messageText = ANMiniJSON.Json.Deserialize (response) as System.Collections.IDictionary;
+			// Downloads in the background; the game goes on while the coroutine waits for it.
+			DownloadStringCompletedEventArgs response = null;
+			client.DownloadStringCompleted += (sender, e) => response = e;
+			client.DownloadStringAsync (new System.Uri (messagesUrl));
+			while (response == null)
+				yield return null;
+			messageText = ANMiniJSON.Json.Deserialize (response.Result) as System.Collections.IDictionary;
 		}
 		
 		var formatString = "dd'.'MM'.'yyyy' 'HH':'mm':'ss";
@@ -37,7 +42,7 @@ public class ServerMessages : MonoBehaviour
 		System.DateTime DateTo = System.DateTime.ParseExact (messageText ["dateTo"].ToString (), formatString, null);
 		if (DateFrom < System.DateTime.Now) {
 			if (DateTo > System.DateTime.Now.AddHours (-12) && messageId != messageText ["id"].ToString ()) {
-				StartCoroutine (pushNotification (messageText ["title_" + I2.Loc.LocalizationManager.CurrentLanguage].ToString (), messageText ["message_" + I2.Loc.LocalizationManager.CurrentLanguage].ToString (), 60 * 60 * 24));
+				StartCoroutine (pushNotification (System.Convert.ToString (messageText ["title_" + I2.Loc.LocalizationManager.CurrentLanguage]), System.Convert.ToString (messageText ["message_" + I2.Loc.LocalizationManager.CurrentLanguage]), 60 * 60 * 24));
 				PlayerPrefsLogic.SetString (PlayerPrefsLogic.MessageId, messageText ["id"].ToString ());
 			}
 		}

@@ -15,7 +15,7 @@ public class ShowUpAds : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		if (googleAds == null && unityAds == null) {
+		if (googleAds == null || unityAds == null) {
 			Debug.LogError("Both or one of ads is null");
 		}
 	}
@@ -23,11 +23,11 @@ public class ShowUpAds : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		if (Application.internetReachability != NetworkReachability.NotReachable) {
-			if (random) {
-				ShowAdsRandom();
-			}
-			else if (IntervalToShowUp != 0 && showTimer > IntervalToShowUp) {
-				ShowAds();
+			if (IntervalToShowUp != 0 && showTimer > IntervalToShowUp) {
+				if (random)
+					ShowAdsRandom();
+				else
+					ShowAds();
 				showTimer = 0;
 			}
 			else

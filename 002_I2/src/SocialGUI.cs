@@ -83,13 +83,13 @@ public class SocialGUI : MonoBehaviour{
 	private String loginFB;
 	
 	/// <summary>
-	/// Styles are built only when a connection exists at startup; the offline drawing below uses
-	/// only textures, so it needs none of them.
+	/// Styles are built when a connection exists at startup, or by OnGUI once one comes up; the
+	/// offline drawing below uses only textures, so it needs none of them.
 	/// </summary>
 	void Start()
 	{
 
-		if (Application.internetReachability != NetworkReachability.None)
+		if (Application.internetReachability != NetworkReachability.NotReachable)
 		{
 			StartSocialGUI ();
 		}
@@ -169,8 +169,10 @@ public class SocialGUI : MonoBehaviour{
 		GUI.skin = skin;
 		// Checked every frame, so the panel switches to its greyed offline look when the
 		// connection drops.
-		if (Application.internetReachability != NetworkReachability.None)
+		if (Application.internetReachability != NetworkReachability.NotReachable)
 		{
+			if (labelText == null)
+				StartSocialGUI ();
 			showSocialGUI();
 		}else
 		{	
@@ -259,10 +261,12 @@ public class SocialGUI : MonoBehaviour{
 	
 	void showMessages()
 	{
-		// The message keys take the current language as a suffix; if a key is missing for that
-		// language, the lookup fails.
-		GUI.Label (new Rect (170, 290, 450, 100), serverMess.MessageText["title_"+LocalizationManager.CurrentLanguage].ToString() +"\n---------------------------------\n", labelTextTitle);
-		GUI.Label (new Rect (170, 370, 450, 150), serverMess.MessageText["message_"+LocalizationManager.CurrentLanguage].ToString(), labelText);
+		// The message keys take the current language as a suffix; a key missing for that language
+		// reads as empty, and nothing is shown before a message has been downloaded.
+		if (serverMess.MessageText == null)
+			return;
+		GUI.Label (new Rect (170, 290, 450, 100), Convert.ToString (serverMess.MessageText["title_"+LocalizationManager.CurrentLanguage]) +"\n---------------------------------\n", labelTextTitle);
+		GUI.Label (new Rect (170, 370, 450, 150), Convert.ToString (serverMess.MessageText["message_"+LocalizationManager.CurrentLanguage]), labelText);
 	}
 
 	void showGUI(){

@@ -28,8 +28,9 @@ public class unityAdsIrr : MonoBehaviour {
 	private void showRepeatedVideo() {
 		repeatAfterIter = PlayerPrefsLogic.GetInt ("repeatAfterUnityAds");
 		// Counter is stored across launches. With repeatAfter 6 and a stored 0, launches one to
-		// six count up to 6, and the seventh shows an ad and resets to 0.
-		if (repeatAfterIter != 0 &&  repeatAfter <= repeatAfterIter) {
+		// six count up to 6, and the seventh shows an ad and resets to 0. While no ad is ready yet
+		// the launch is counted, so the next one shows it.
+		if (repeatAfterIter != 0 &&  repeatAfter <= repeatAfterIter && Advertisement.isReady()) {
 			ShowAds();
 			PlayerPrefsLogic.SetInt ("repeatAfterUnityAds", 0);
 			Debug.Log ("Showing UnityAds" + repeatAfterIter);

@@ -94,12 +94,15 @@ namespace UnityEngine
 
 		internal static string Name(Texture t) { return t == null ? "" : t.name; }
 
+		// A control drawn with a null style throws, as in the engine.
+		internal static GUIStyle Check(GUIStyle style) { if (style == null) throw new NullReferenceException("The control's style is null."); return style; }
+
 		public static bool Button(Rect r, string text) { return Control("Button", text, r, true); }
-		public static bool Button(Rect r, string text, GUIStyle style) { return Control("Button", text, r, true); }
+		public static bool Button(Rect r, string text, GUIStyle style) { Check(style); return Control("Button", text, r, true); }
 		public static bool Button(Rect r, Texture image) { return Control("Button", Name(image), r, true); }
-		public static bool Button(Rect r, Texture image, GUIStyle style) { return Control("Button", Name(image), r, true); }
+		public static bool Button(Rect r, Texture image, GUIStyle style) { Check(style); return Control("Button", Name(image), r, true); }
 		public static void Label(Rect r, string text) { Control("Label", text, r, false); }
-		public static void Label(Rect r, string text, GUIStyle style) { Control("Label", text, r, false); }
+		public static void Label(Rect r, string text, GUIStyle style) { Check(style); Control("Label", text, r, false); }
 		public static void Label(Rect r, Texture image) { Control("Label", Name(image), r, false); }
 		public static void DrawTexture(Rect r, Texture image) { Control("Texture", Name(image), r, false); }
 		public static void DrawTexture(Rect r, Texture image, ScaleMode mode, bool alphaBlend) { DrawTexture(r, image); }
@@ -137,11 +140,11 @@ namespace UnityEngine
 		public static void EndScrollView() { }
 		public static void Space(float pixels) { }
 		public static bool Button(string text, params GUILayoutOption[] options) { return GUI.Control("Button", text, none, true); }
-		public static bool Button(string text, GUIStyle style, params GUILayoutOption[] options) { return GUI.Control("Button", text, none, true); }
+		public static bool Button(string text, GUIStyle style, params GUILayoutOption[] options) { GUI.Check(style); return GUI.Control("Button", text, none, true); }
 		public static void Label(string text, params GUILayoutOption[] options) { GUI.Control("Label", text, none, false); }
-		public static void Label(string text, GUIStyle style, params GUILayoutOption[] options) { GUI.Control(GUI.skin.customStyles.Contains(style) ? "Label (" + style.name + ")" : "Label", text, none, false); }
+		public static void Label(string text, GUIStyle style, params GUILayoutOption[] options) { GUI.Control(GUI.skin.customStyles.Contains(GUI.Check(style)) ? "Label (" + style.name + ")" : "Label", text, none, false); }
 		public static void Box(string text, params GUILayoutOption[] options) { GUI.Control("Box", text, none, false); }
-		public static void Box(string text, GUIStyle style, params GUILayoutOption[] options) { GUI.Control("Box", text, none, false); }
+		public static void Box(string text, GUIStyle style, params GUILayoutOption[] options) { GUI.Check(style); GUI.Control("Box", text, none, false); }
 
 		public static bool Toggle(bool value, string text, params GUILayoutOption[] options)
 		{

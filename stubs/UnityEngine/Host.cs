@@ -26,7 +26,8 @@ namespace UnityEngine
 		static readonly List<KeyValuePair<string, bool>> triggers = new List<KeyValuePair<string, bool>>();
 		static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
 		static bool loading, prefabMode;
-		static int pendingLevel = -1, frame;
+		static int pendingLevel = -1;
+		internal static int frame;
 		internal static double clock;
 
 		/// <summary>Every line printed: Debug output and what the stand-in services show.</summary>
@@ -57,7 +58,7 @@ namespace UnityEngine
 		/// <summary>On the next frame: moves the slider drawn to value.</summary>
 		public static void Slide(float value) { GUI.slide = value; }
 
-		/// <summary>Forgets every scene, prefab, object and preference: a fresh start.</summary>
+		/// <summary>Forgets every scene, prefab, object and preference, and the ad service's start: a fresh start.</summary>
 		public static void Reset()
 		{
 			foreach (GameObject g in objects) g.DestroyTree();
@@ -65,6 +66,7 @@ namespace UnityEngine
 			scenes.Clear(); triggers.Clear(); Resources.prefabs.Clear(); Output.Clear(); Drawn.Clear();
 			PlayerPrefs.Open(null);
 			I2.Loc.LocalizationManager.Forget();
+			Advertisements.Advertisement.isInitialized = false;
 			pendingLevel = -1; Time.timeScale = 1; QuitRequested = false;
 			Application.internetReachability = NetworkReachability.NotReachable;
 			GUI.EndFrame();
@@ -289,7 +291,7 @@ namespace UnityEngine
 		public static void OpenURL(string url) { Host.Print("OpenURL: " + url); }
 	}
 
-	public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork, None = NotReachable }
+	public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
 
 	public static class Time
 	{
@@ -315,8 +317,8 @@ namespace UnityEngine
 		public static readonly Dictionary<string, float> Axes = new Dictionary<string, float>();
 		public static readonly List<Touch> Touches = new List<Touch>();
 
-		public static bool GetKey(string name) { return Keys.Contains(name); }
 		public static bool GetKeyDown(KeyCode key) { return Keys.Contains(key.ToString()); }
+		public static bool GetKeyDown(string name) { return Keys.Contains(name); }
 		public static bool GetButtonDown(string name) { return Buttons.Contains(name); }
 		public static float GetAxis(string name) { float v; return Axes.TryGetValue(name, out v) ? v : 0; }
 		public static Touch[] touches { get { return Touches.ToArray(); } }

@@ -34,6 +34,7 @@ namespace SOLDANOR
         private int PointsEngine;
         private String title;
         private bool cacheStatus;
+        private bool notEnoughPoints;
         private GUIStyle skinStyle;
         public GUISkin skin;
         private GUIStyle shoppingCartBgStyle;
@@ -154,9 +155,8 @@ namespace SOLDANOR
 
         public int GetSumPoints()
         {
-            // Subtracts the running spend from newSumPoints, which already has it taken off in
-            // printSumPoints.
-            return newSumPoints - PointsShocks - PointsTurbo - PointsEngine - PointsTires;
+            // The start balance less the running spend, as printSumPoints shows it.
+            return sumPoints - PointsShocks - PointsTurbo - PointsEngine - PointsTires;
         }
 
 
@@ -167,6 +167,8 @@ namespace SOLDANOR
             // button.
             GUILayout.BeginArea(new Rect(20, 20, ShoppingCartBg.width*4+200, ShoppingCartBg.height));
             GUILayout.BeginHorizontal();
+            // Read before the buttons, so a pass draws the same elements as its layout pass.
+            bool showNotEnoughPoints = notEnoughPoints;
 
             if (
                 GUILayout.Button(
@@ -182,12 +184,13 @@ namespace SOLDANOR
                     // has already been incremented.
                     PointsEngine += currentCarProp.EnginePrice[currentEngine];
                     newSumPoints = GetSumPoints();
+                    notEnoughPoints = false;
                 }
                 else
                 {
-                    // Shown only in the GUI pass of the click, so the message appears for a single
-                    // frame.
-                    GUILayout.Box(I2.Loc.ScriptLocalization.Get("NotEnoughPoints"), skinStyle);
+                    // Set on the click; from the next pass on the message is drawn after the
+                    // buttons, until a part is bought.
+                    notEnoughPoints = true;
                 }
             }
 
@@ -212,10 +215,11 @@ namespace SOLDANOR
                     currentTurbo++;
                     PointsTurbo += currentCarProp.TurboPrice[currentTurbo];
                     newSumPoints = GetSumPoints();
+                    notEnoughPoints = false;
                 }
                 else
                 {
-                    GUILayout.Box(I2.Loc.ScriptLocalization.Get("NotEnoughPoints"));
+                    notEnoughPoints = true;
                 }
             }
 
@@ -237,10 +241,11 @@ namespace SOLDANOR
                     currentShocks++;
                     PointsShocks += currentCarProp.ShocksPrice[currentShocks];
                     newSumPoints = GetSumPoints();
+                    notEnoughPoints = false;
                 }
                 else
                 {
-                    GUILayout.Box(I2.Loc.ScriptLocalization.Get("NotEnoughPoints"));
+                    notEnoughPoints = true;
                 }
             }
 
@@ -262,10 +267,11 @@ namespace SOLDANOR
                     currentTires++;
                     PointsTires += currentCarProp.TiresPrice[currentTires];
                     newSumPoints = GetSumPoints();
+                    notEnoughPoints = false;
                 }
                 else
                 {
-                    GUILayout.Box(I2.Loc.ScriptLocalization.Get("NotEnoughPoints"));
+                    notEnoughPoints = true;
                 }
             }
 
@@ -274,6 +280,11 @@ namespace SOLDANOR
                     GUI.Label (GUILayoutUtility.GetLastRect(),currentCarProp.TiresPrice[currentTires+1] + ",-" ,shoppingCartPriceStyle);
                 }
             
+            if (showNotEnoughPoints)
+            {
+                GUILayout.Box(I2.Loc.ScriptLocalization.Get("NotEnoughPoints"), skinStyle);
+            }
+
             // BeginArea and BeginHorizontal must be closed in reverse order on every pass, or the
             // layout raises errors.
             GUILayout.EndHorizontal();
