@@ -59,7 +59,7 @@ public class OnlineTests : IClassFixture<MessageServerFixture>
 	}
 
 	[Fact]
-	public void AMessageServerThatDoesNotAnswerLeavesTheMenuRunning()
+	public async Task AMessageServerThatDoesNotAnswerLeavesTheMenuRunning()
 	{
 		var silent = new TcpListener(IPAddress.Loopback, 0);
 		silent.Start();
@@ -67,7 +67,8 @@ public class OnlineTests : IClassFixture<MessageServerFixture>
 		Example.World.MessagesUrl = "http://127.0.0.1:" + ((IPEndPoint)silent.LocalEndpoint).Port + "/";
 		try
 		{
-			Assert.True(Task.Run(() => { Play.Fresh(true); Play.Do("frames 10", "click EnvelopeGSIcon", "frames 1"); }).Wait(5000));
+			Task menu = Task.Run(() => { Play.Fresh(true); Play.Do("frames 10", "click EnvelopeGSIcon", "frames 1"); });
+			Assert.Same(menu, await Task.WhenAny(menu, Task.Delay(5000)));
 			Assert.True(Play.Shows("Button: Start") && Play.Shows("Button: EnvelopeGSIcon"));
 			Play.NoFault();
 		}
